@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class _VGAdsIdScript : MonoBehaviour
+{
+    public static string _AdmobAndroidIntersetialID="YOUR_ADMOB_INTERSTITIAL_ID";
+}

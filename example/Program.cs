@@ -6,6 +6,7 @@ using System.Globalization;
 using System.IO;
 using Invector.CharacterController;
 using UnityEngine;
+using UnityEngine.Advertisements;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using UnityStandardAssets.CrossPlatformInput;
@@ -246,6 +247,9 @@ public static class Program
                 break;
             case "online":
                 Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+                break;
+            case "video":
+                Advertisement.End(words[1] == "finish" ? ShowResult.Finished : ShowResult.Skipped);
                 break;
             case "show":
                 Console.WriteLine("scene " + SceneManager.GetActiveScene().buildIndex + ", time scale " + Time.timeScale.ToString(CultureInfo.InvariantCulture)

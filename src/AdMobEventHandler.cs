@@ -13,8 +13,7 @@ public class AdMobEventHandler : MonoBehaviour {
     void OnEnable()
     {
         #region AdmobCode.
-        // Each enable builds a new interstitial and subscribes to its events. This object is never
-        // given an ad request.
+        // Each enable builds a new interstitial, subscribes to its events and requests an ad.
         _AdmobInterstitialAd = new InterstitialAd (_VGAdsIdScript._AdmobAndroidIntersetialID);
         //Listen To All The Events Fired By Admob
         _AdmobInterstitialAd.OnAdClosed += _AdmobInterstitialAd_OnAdClosed;
@@ -22,15 +21,15 @@ public class AdMobEventHandler : MonoBehaviour {
         _AdmobInterstitialAd.OnAdLeavingApplication += _AdmobInterstitialAd_OnAdLeavingApplication;
         _AdmobInterstitialAd.OnAdLoaded += _AdmobInterstitialAd_OnAdLoaded;
         _AdmobInterstitialAd.OnAdOpening += _AdmobInterstitialAd_OnAdOpening;
+        _AdmobInterstitialAd.LoadAd (new AdRequest.Builder ().Build ());
         #endregion
     }
 
     void OnDisable()
     {
         #region AdmobCode.
-        // This unsubscribes from a freshly created instance, not from the one subscribed in
-        // OnEnable, so those handlers stay attached to it.
-        _AdmobInterstitialAd = new InterstitialAd (_VGAdsIdScript._AdmobAndroidIntersetialID);
+        // This unsubscribes from the instance built in OnEnable and destroys it.
+        _AdmobInterstitialAd.Destroy ();
         _AdmobInterstitialAd.OnAdClosed -= _AdmobInterstitialAd_OnAdClosed;
         _AdmobInterstitialAd.OnAdFailedToLoad -= _AdmobInterstitialAd_OnAdFailedToLoad;
         _AdmobInterstitialAd.OnAdLeavingApplication -= _AdmobInterstitialAd_OnAdLeavingApplication;
@@ -44,13 +43,6 @@ public class AdMobEventHandler : MonoBehaviour {
         // The handler survives scene loads, so OnEnable and OnDisable run only on its own
         // activation changes.
         DontDestroyOnLoad(this.gameObject);
-
-        #region AdmobCode.
-        //Initialize the Admob
-        _AdmobInterstitialAd = new InterstitialAd (_VGAdsIdScript._AdmobAndroidIntersetialID);
-						
-		#endregion
-
 	}
     #region AdmobCode.
     public void ShowAdmob ()

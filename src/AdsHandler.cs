@@ -18,10 +18,7 @@ public class AdsHandler : MonoBehaviour
         AdmobVGScript.Instance.InitIntersetialAd();
     }
 
-    /// <summary>
-    /// Shows the preloaded interstitial, whose close handler releases the held scene load, and asks
-    /// for the next one. With none preloaded it throws, so that the caller releases the load itself.
-    /// </summary>
+    // Shows the preloaded interstitial and asks for the next; with none it throws, and the caller loads.
     public void LoadAd()
     {
         if (!admobadspreloaded)

@@ -1,9 +1,6 @@
 using UnityEngine;
 
-/// <summary>
-/// The full-screen black overlay: a CanvasGroup on this object whose alpha moves to 1 (FadeIn) or
-/// 0 (FadeOut) over the seconds given.
-/// </summary>
+// The black overlay: its CanvasGroup's alpha moves to 1 (FadeIn) or 0 (FadeOut) in the seconds given.
 public class Fader : MonoBehaviour
 {
     public static Fader Instance;

@@ -40,9 +40,7 @@ public class GameManager : MonoBehaviour
         }
     }
 
-    /// <summary>
-    /// The player has died: the level is lost a few seconds later, unless it is over by then.
-    /// </summary>
+    // On death, the level is lost three seconds later unless it is over by then.
     public void CallDelayedGameOver()
     {
         Invoke("DelayedGameOver", 3);

@@ -63,9 +63,8 @@ public class SpiderManController : MonoBehaviour
         // DestroyLineRendere.
         anime.SetLayerWeight(7, 1f);
         anime.SetTrigger("ShootWebSling");
-        // This adds a new LineRenderer on each call. DestroyLineRendere removes only one of them,
-        // so overlapping calls can leave extra renderers behind.
-        webLine=this.gameObject.AddComponent<LineRenderer>();
+        // The web and the swing draw on the one LineRenderer that an object can hold.
+        webLine=GetComponent<LineRenderer>() ? GetComponent<LineRenderer>() : this.gameObject.AddComponent<LineRenderer>();
         webLine.material=webMat;
         webLine.SetPosition(0, hookTargetObject.position);
         webLine.SetPosition(1, target.position);
@@ -75,7 +74,11 @@ public class SpiderManController : MonoBehaviour
     void DestroyLineRendere()
     {
         anime.SetLayerWeight(7, 0f);
-        Destroy(GetComponent<LineRenderer>());
+        // A swing started meanwhile keeps the line, and BreakWeb removes it.
+        if (!swinging)
+        {
+            Destroy(GetComponent<LineRenderer>());
+        }
     }
 
     void OnTriggerEnter(Collider other)
@@ -98,7 +101,7 @@ public class SpiderManController : MonoBehaviour
             gameObject.AddComponent<HingeJoint>().anchor=new Vector3(0, 30, 10);
             webAttachPoint=GetComponent<HingeJoint>().connectedAnchor;
 
-            webLine=this.gameObject.AddComponent<LineRenderer>();
+            webLine=GetComponent<LineRenderer>() ? GetComponent<LineRenderer>() : this.gameObject.AddComponent<LineRenderer>();
             webLine.material=webMat;
             webLine.SetPosition(0, hookTargetObject.position);
             webLine.SetPosition(1, webAttachPoint);

@@ -203,13 +203,20 @@ public class UIManager1 : MonoBehaviour
         {
             if (Advertisement.IsReady("rewardedVideo"))
             {
-                UnityAdsHelper.ShowAd("rewardedVideo");
-                SkipLevelAdsSuccess();
+                UnityAdsHelper.ShowAd("rewardedVideo", RewardedVideoResult);
             }
             else
             {
                 skipDailog.SetActive(true);
             }
+        }
+    }
+    // The level is skipped only when the player watches the video to its end.
+    void RewardedVideoResult(ShowResult result)
+    {
+        if (result==ShowResult.Finished)
+        {
+            SkipLevelAdsSuccess();
         }
     }
     public void NoVideoOK()
@@ -245,8 +252,9 @@ public class UIManager1 : MonoBehaviour
     }
 
     /// <summary>
-    /// The scene loads with activation held back. Offline, a direct synchronous load is used
-    /// instead. Online, an ad is requested, and the ad's close handler later allows activation.
+    /// The scene loads with activation held back. Offline or with ads off, a direct synchronous
+    /// load is used instead. Otherwise an ad is requested, and the ad's close handler later
+    /// allows activation.
     /// </summary>
     IEnumerator Loading(int LevelName)
     {
@@ -256,7 +264,7 @@ public class UIManager1 : MonoBehaviour
         // Scene records the requested index, so the ad close handler knows which manager's
         // asyncLevelLoad to release.
         PlayerPrefs.SetInt("Scene", LevelName);
-        if (Application.internetReachability==NetworkReachability.NotReachable)
+        if (Application.internetReachability==NetworkReachability.NotReachable || PlayerPrefs.GetInt("isAdsoff")!=0)
         {
             SceneManager.LoadScene(LevelName);
             yield break;

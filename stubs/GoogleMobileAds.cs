@@ -69,5 +69,10 @@ namespace GoogleMobileAds.Api
             if (OnAdClosed != null)
                 OnAdClosed(this, EventArgs.Empty);
         }
+
+        public void Destroy()
+        {
+            loaded = false;
+        }
     }
 }

@@ -177,6 +177,12 @@ public class GameObject : Object
     public T AddComponent<T>() where T : Component, new()
     {
         T component = new T();
+        // As in Unity, an object holds one renderer: a second is refused.
+        if (component is LineRenderer && GetComponent<LineRenderer>() != null)
+        {
+            Debug.Log("Can't add a second LineRenderer to " + name);
+            return null;
+        }
         component.gameObject = this;
         components.Add(component);
         MonoBehaviour script = component as MonoBehaviour;
@@ -258,7 +264,6 @@ public class Transform : Component
 
     public Vector3 localEulerAngles
     {
-        get { return eulerAngles; }
         set { eulerAngles = value; }
     }
 
@@ -289,7 +294,7 @@ public class Transform : Component
 
     public void Translate(Vector3 translation, Space relativeTo)
     {
-        position = position + (relativeTo == Space.World ? translation : rotation * translation);
+        position = position + translation;
     }
 }
 
@@ -327,7 +332,6 @@ public static class Engine
     internal static List<GameObject> world = new List<GameObject>();
     internal static List<AsyncOperation> loads = new List<AsyncOperation>();
     static List<Pending> pending = new List<Pending>();
-    static Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
     static double time;
 
     // Plays frames of 0.02 s for that much game time.
@@ -391,7 +395,6 @@ public static class Engine
             if (load.allowSceneActivation)
             {
                 loads.Remove(load);
-                load.isDone = true;
                 SceneManagement.SceneManager.LoadScene(load.sceneBuildIndex);
             }
         }
@@ -459,10 +462,7 @@ public static class Engine
 
     static MethodInfo Find(Type type, string name)
     {
-        string key = type.FullName + "." + name;
-        MethodInfo found;
-        if (methods.TryGetValue(key, out found))
-            return found;
+        MethodInfo found = null;
         for (Type t = type; found == null && t != typeof(MonoBehaviour) && t != typeof(Behaviour); t = t.BaseType)
         {
             foreach (MethodInfo method in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
@@ -471,7 +471,6 @@ public static class Engine
                     found = method;
             }
         }
-        methods[key] = found;
         return found;
     }
 

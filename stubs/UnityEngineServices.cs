@@ -15,11 +15,10 @@ public class Rigidbody : Component
 {
     public Vector3 velocity;
     public bool isKinematic;
-    public float mass = 1;
 
     public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
     {
-        velocity = velocity + (mode == ForceMode.Impulse ? force / mass : force / mass * 0.02f);
+        velocity = velocity + (mode == ForceMode.Impulse ? force : force * 0.02f);
     }
 }
 
@@ -57,11 +56,6 @@ public class LineRenderer : Component
     public void SetPosition(int index, Vector3 position)
     {
         positions[index] = position;
-    }
-
-    public Vector3 GetPosition(int index)
-    {
-        return positions[index];
     }
 
     public void SetWidth(float start, float end)
@@ -114,8 +108,7 @@ public class HideInInspector : Attribute
 
 public enum Space
 {
-    World,
-    Self
+    World
 }
 
 public static class Screen
@@ -163,7 +156,6 @@ public enum RuntimePlatform
 public enum NetworkReachability
 {
     NotReachable,
-    ReachableViaCarrierDataNetwork,
     ReachableViaLocalAreaNetwork
 }
 
@@ -213,6 +205,4 @@ public class AsyncOperation
 {
     public bool allowSceneActivation = true;
     internal int sceneBuildIndex;
-
-    public bool isDone { get; internal set; }
 }

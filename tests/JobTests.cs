@@ -188,6 +188,8 @@ public class JobTests
         Assert.Null(player.GetComponent<HingeJoint>());
         Play("land; wait 0.02");
         Assert.Same(Get("NormalCamPos").transform, follow.target);
+        Play("touch EscapingTheif; jump; wait 1; press X; wait 1.1");
+        Assert.NotNull(player.GetComponent<LineRenderer>());
     }
 
     [Fact]
@@ -249,6 +251,7 @@ public class JobTests
     [Fact]
     public void LoadingShowsAnAdWhenOnlineAndLoadsTheSceneEitherWay()
     {
+        Assert.Contains("AdMobEventHandler- OnCloseAd", Play("tap AdMob ShowAdmob"));
         Play("wait 6; tap UI RestartGame; wait 1.9");
         Assert.True(Shown("Loading"));
         Assert.Equal(1, Scene());
@@ -270,19 +273,24 @@ public class JobTests
         Program.Layout();
         Assert.DoesNotContain("Interstitial", Play("online; wait 6; tap UI RestartGame; wait 2"));
         Assert.Equal(3, Scene());
+        PlayerPrefs.SetInt("isAdsoff", 1);
+        Play("tap UI MainMenu; wait 2");
+        Assert.Equal(1, Scene());
     }
 
     [Fact]
     public void SkipLevelByVideoMovesOnOnlyFromTheHighestLevelUpToNine()
     {
         FreshLevel(3, 3);
-        Assert.Contains("Unity Ads rewardedVideo ran", Play("wait 6; tap UI ShowRewardedVideo; wait 2"));
+        Assert.Contains("Unity Ads rewardedVideo ran", Play("wait 6; tap UI ShowRewardedVideo; video skip; wait 2"));
+        Assert.Equal(3, Pref("CurrentLevel"));
+        Play("tap UI ShowRewardedVideo; video finish; wait 2");
         Assert.Equal(4, Pref("CurrentLevel"));
         Assert.Equal(4, Pref("UnlockLevels"));
         Assert.Equal(3, Scene());
 
         FreshLevel(10, 10);
-        Play("tap UI ShowRewardedVideo");
+        Play("tap UI ShowRewardedVideo; video finish");
         Assert.Equal(10, Pref("UnlockLevels"));
         Play("offline; tap UI ShowRewardedVideo");
         Assert.True(Shown("NoVideo"));

@@ -7,14 +7,14 @@ public class AdMobEventHandler : MonoBehaviour {
 
 	//Yes-Debug-Calls
 	public bool debug = false;
-	//Declare the Interstetail Type Of Ad
+	//Declare the Interstitial Type Of Ad
 	public InterstitialAd _AdmobInterstitialAd;
 
     void OnEnable()
     {
         #region AdmobCode.
         // Each enable builds a new interstitial, subscribes to its events and requests an ad.
-        _AdmobInterstitialAd = new InterstitialAd (_VGAdsIdScript._AdmobAndroidIntersetialID);
+        _AdmobInterstitialAd = new InterstitialAd (_VGAdsIdScript._AdmobAndroidInterstitialID);
         //Listen To All The Events Fired By Admob
         _AdmobInterstitialAd.OnAdClosed += _AdmobInterstitialAd_OnAdClosed;
         _AdmobInterstitialAd.OnAdFailedToLoad += _AdmobInterstitialAd_OnAdFailedToLoad;

@@ -33,10 +33,10 @@ public class AdmobVGScript : MonoBehaviour
 
     }
 
-    public void InitIntersetialAd()
+    public void InitInterstitialAd()
     {
 
-        string unitId = _VGAdsIdScript._AdmobAndroidIntersetialID;
+        string unitId = _VGAdsIdScript._AdmobAndroidInterstitialID;
 
         // Every call creates a new interstitial, so earlier instances keep their own handlers.
         interstitial = new InterstitialAd(unitId);

@@ -15,7 +15,7 @@ public class AdsHandler : MonoBehaviour
 
     void Start()
     {
-        AdmobVGScript.Instance.InitIntersetialAd();
+        AdmobVGScript.Instance.InitInterstitialAd();
     }
 
     // Shows the preloaded interstitial and asks for the next; with none it throws, and the caller loads.
@@ -27,6 +27,6 @@ public class AdsHandler : MonoBehaviour
         }
         admobadspreloaded=false;
         AdmobVGScript.Instance.ShowAdmob();
-        AdmobVGScript.Instance.InitIntersetialAd();
+        AdmobVGScript.Instance.InitInterstitialAd();
     }
 }

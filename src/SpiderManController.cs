@@ -60,7 +60,7 @@ public class SpiderManController : MonoBehaviour
         transform.transform.LookAt(target);
         transform.eulerAngles=new Vector3(0, transform.eulerAngles.y, 0);
         // Layer 7 is raised for the web-shoot animation and lowered again two seconds later by
-        // DestroyLineRendere.
+        // DestroyLineRenderer.
         anime.SetLayerWeight(7, 1f);
         anime.SetTrigger("ShootWebSling");
         // The web and the swing draw on the one LineRenderer that an object can hold.
@@ -69,9 +69,9 @@ public class SpiderManController : MonoBehaviour
         webLine.SetPosition(0, hookTargetObject.position);
         webLine.SetPosition(1, target.position);
         webLine.SetWidth(.05f, .05f);
-        Invoke("DestroyLineRendere", 2f);
+        Invoke("DestroyLineRenderer", 2f);
     }
-    void DestroyLineRendere()
+    void DestroyLineRenderer()
     {
         anime.SetLayerWeight(7, 0f);
         // A swing started meanwhile keeps the line, and BreakWeb removes it.

@@ -15,7 +15,7 @@ public class WayPoints : MonoBehaviour
     public bool move=true;
 
     Quaternion targetRotation;
-    List<Transform> coverdWayPoints=new List<Transform>();
+    List<Transform> coveredWayPoints=new List<Transform>();
     bool callOnce=true;
     // Use this for initialization
     void Start()
@@ -49,9 +49,9 @@ public class WayPoints : MonoBehaviour
         {
             // The covered list keeps one waypoint from moving the target forward more than once
             // before the loop wraps.
-            if (!coverdWayPoints.Contains(other.transform))
+            if (!coveredWayPoints.Contains(other.transform))
             {
-                coverdWayPoints.Add(other.transform);
+                coveredWayPoints.Add(other.transform);
                 ChangeTarget();
             }
         }
@@ -88,7 +88,7 @@ public class WayPoints : MonoBehaviour
         if (currentTargetIndex>=wayPoints.Length)
         {
             currentTargetIndex=0;
-            coverdWayPoints.Clear();
+            coveredWayPoints.Clear();
         }
         currentTarget=wayPoints[currentTargetIndex];
     }

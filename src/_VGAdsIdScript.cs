@@ -2,5 +2,5 @@ using UnityEngine;
 
 public class _VGAdsIdScript : MonoBehaviour
 {
-    public static string _AdmobAndroidIntersetialID="YOUR_ADMOB_INTERSTITIAL_ID";
+    public static string _AdmobAndroidInterstitialID="YOUR_ADMOB_INTERSTITIAL_ID";
 }

@@ -20,7 +20,7 @@ public class SpiderManController : MonoBehaviour
 
     vThirdPersonController pc;
     Rigidbody rb;
-    Animator anime;
+    Animator animator;
     vMeleeCombatInput charInput;
     Vector3 hookTarget;
     bool swinging;
@@ -35,7 +35,7 @@ public class SpiderManController : MonoBehaviour
         pc=GetComponent<vThirdPersonController>();
         charInput=GetComponent<vMeleeCombatInput>();
         rb=GetComponent<Rigidbody>();
-        anime=GetComponent<Animator>();
+        animator=GetComponent<Animator>();
 	}
 
     // Update is called once per frame
@@ -61,8 +61,8 @@ public class SpiderManController : MonoBehaviour
         transform.eulerAngles=new Vector3(0, transform.eulerAngles.y, 0);
         // Layer 7 is raised for the web-shoot animation and lowered again two seconds later by
         // DestroyLineRenderer.
-        anime.SetLayerWeight(7, 1f);
-        anime.SetTrigger("ShootWebSling");
+        animator.SetLayerWeight(7, 1f);
+        animator.SetTrigger("ShootWebSling");
         // The web and the swing draw on the one LineRenderer that an object can hold.
         webLine=GetComponent<LineRenderer>() ? GetComponent<LineRenderer>() : this.gameObject.AddComponent<LineRenderer>();
         webLine.material=webMat;
@@ -73,7 +73,7 @@ public class SpiderManController : MonoBehaviour
     }
     void DestroyLineRenderer()
     {
-        anime.SetLayerWeight(7, 0f);
+        animator.SetLayerWeight(7, 0f);
         // A swing started meanwhile keeps the line, and BreakWeb removes it.
         if (!swinging)
         {
@@ -112,7 +112,7 @@ public class SpiderManController : MonoBehaviour
 
             int ranVar=Random.Range(1, 5);
             ChangeCamTarget(swingCamPos);
-            anime.SetLayerWeight(6, 1);
+            animator.SetLayerWeight(6, 1);
             // The swing always ends after 1.3 s, and the web is released automatically.
             Invoke("BreakWeb", 1.3f);            
         }
@@ -153,7 +153,7 @@ public class SpiderManController : MonoBehaviour
         Destroy(GetComponent<LineRenderer>());
         charInput.enabled=true;
         Invoke("UndoSwinging", .5f);
-        anime.SetLayerWeight(6, 0);
+        animator.SetLayerWeight(6, 0);
         swingCamPos.localEulerAngles=Vector3.zero;
     }
     void UndoSwinging()

@@ -113,10 +113,10 @@ public class UIManager1 : MonoBehaviour
     {
         if (PlayerPrefs.GetInt("RateUs")==0)
         {
-            int ran=PlayerPrefs.GetInt("CurrentLevel");
+            int level=PlayerPrefs.GetInt("CurrentLevel");
             // The rating prompt appears only after levels 1, 4, 7 or 10, and only until RateUs is
             // set to 1.
-            if (ran==1 || ran==4 || ran==7 || ran==10)
+            if (level==1 || level==4 || level==7 || level==10)
             {
                 rateUs[0].SetActive(true);
             }
@@ -256,17 +256,17 @@ public class UIManager1 : MonoBehaviour
     /// load is used instead. Otherwise an ad is requested, and the ad's close handler later
     /// allows activation.
     /// </summary>
-    IEnumerator Loading(int LevelName)
+    IEnumerator Loading(int sceneIndex)
     {
-        asyncLevelLoad=SceneManager.LoadSceneAsync(LevelName);
+        asyncLevelLoad=SceneManager.LoadSceneAsync(sceneIndex);
         asyncLevelLoad.allowSceneActivation=false;
         yield return new WaitForSeconds(2f);
         // Scene records the requested index, so the ad close handler knows which manager's
         // asyncLevelLoad to release.
-        PlayerPrefs.SetInt("Scene", LevelName);
+        PlayerPrefs.SetInt("Scene", sceneIndex);
         if (Application.internetReachability==NetworkReachability.NotReachable || PlayerPrefs.GetInt("isAdsoff")!=0)
         {
-            SceneManager.LoadScene(LevelName);
+            SceneManager.LoadScene(sceneIndex);
             yield break;
         }
         else

@@ -36,14 +36,10 @@ public class AdmobVGScript : MonoBehaviour
     public void InitInterstitialAd()
     {
 
-        string unitId = _VGAdsIdScript._AdmobAndroidInterstitialID;
-
         // Every call creates a new interstitial, so earlier instances keep their own handlers.
-        interstitial = new InterstitialAd(unitId);
+        interstitial = new InterstitialAd(_VGAdsIdScript._AdmobAndroidInterstitialID);
 
-        AdRequest request = new AdRequest.Builder().Build();
-
-        interstitial.LoadAd(request);
+        interstitial.LoadAd(new AdRequest.Builder().Build());
 
 
 

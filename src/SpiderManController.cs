@@ -57,7 +57,7 @@ public class SpiderManController : MonoBehaviour
 
     public void ShootWeb(Transform target)
     {
-        transform.transform.LookAt(target);
+        transform.LookAt(target);
         transform.eulerAngles=new Vector3(0, transform.eulerAngles.y, 0);
         // Layer 7 is raised for the web-shoot animation and lowered again two seconds later by
         // DestroyLineRenderer.
@@ -110,7 +110,6 @@ public class SpiderManController : MonoBehaviour
 
             charInput.enabled=false;
 
-            int ranVar=Random.Range(1, 5);
             ChangeCamTarget(swingCamPos);
             animator.SetLayerWeight(6, 1);
             // The swing always ends after 1.3 s, and the web is released automatically.

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine's value types and static helpers: Vector3, Quaternion, Mathf,
-// Random, Time and Debug, with Unity's conventions (left-handed, y up, z forward, degrees).
+// Time and Debug, with Unity's conventions (left-handed, y up, z forward, degrees).
 using System;
 using System.Globalization;
 
@@ -183,16 +183,6 @@ public static class Mathf
         if (Math.Abs(target - current) <= maxDelta)
             return target;
         return current + Math.Sign(target - current) * maxDelta;
-    }
-}
-
-public static class Random
-{
-    static System.Random generator = new System.Random();
-
-    public static int Range(int min, int max)
-    {
-        return generator.Next(min, max);
     }
 }
 

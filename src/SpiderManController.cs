@@ -63,13 +63,18 @@ public class SpiderManController : MonoBehaviour
         // DestroyLineRenderer.
         animator.SetLayerWeight(7, 1f);
         animator.SetTrigger("ShootWebSling");
-        // The web and the swing draw on the one LineRenderer that an object can hold.
-        webLine=GetComponent<LineRenderer>() ? GetComponent<LineRenderer>() : this.gameObject.AddComponent<LineRenderer>();
+        webLine=WebLine();
         webLine.material=webMat;
         webLine.SetPosition(0, hookTargetObject.position);
         webLine.SetPosition(1, target.position);
         webLine.SetWidth(.05f, .05f);
         Invoke("DestroyLineRenderer", 2f);
+    }
+    // The web and the swing draw on the one LineRenderer that an object can hold.
+    LineRenderer WebLine()
+    {
+        LineRenderer line=GetComponent<LineRenderer>();
+        return line ? line : gameObject.AddComponent<LineRenderer>();
     }
     void DestroyLineRenderer()
     {
@@ -101,7 +106,7 @@ public class SpiderManController : MonoBehaviour
             gameObject.AddComponent<HingeJoint>().anchor=new Vector3(0, 30, 10);
             webAttachPoint=GetComponent<HingeJoint>().connectedAnchor;
 
-            webLine=GetComponent<LineRenderer>() ? GetComponent<LineRenderer>() : this.gameObject.AddComponent<LineRenderer>();
+            webLine=WebLine();
             webLine.material=webMat;
             webLine.SetPosition(0, hookTargetObject.position);
             webLine.SetPosition(1, webAttachPoint);
